@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class GarageController : MonoBehaviour {
+} // This is the garage controller class
