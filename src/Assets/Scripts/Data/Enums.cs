@@ -39,7 +39,7 @@ public enum CareerMode
 
 public enum GameCategory
 {
-    Normal, Race, Career, Daily
+    Normal, Career, Daily
 }
 
 public enum ServicesType

@@ -118,7 +118,7 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
         AIFinish = false;
         RandomnameTxt.text = "Opponent";
 
-        if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Race)
+        if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Normal)
         {
             rsc = MonoSingleton<DataController>.Instance.GetRaceDetails(MonoSingleton<GameManager>.Instance.LevelID); 
         }
@@ -381,6 +381,7 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
     {
         stopcar = true;
         CanDrive = false;
+        succes = !IsAICarWin;
 
         
         ResultPanel.SetActive(true);        
@@ -390,9 +391,10 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
     {
         if (succes)
         {
-            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Race)
+            if (MonoSingleton<GameManager>.Instance.gameType == GameCategory.Normal)
             {
                 MonoSingleton<ShopInventory>.Instance.AddAmount(rsc.Payout);
+                MonoSingleton<DataController>.Instance.VictoryComplete(MonoSingleton<GameManager>.Instance.LevelID);
                 MonoSingleton<SoundManager>.Instance.PlaySoundFx(MonoSingleton<SoundManager>.Instance._CoinCollect);
 
                 
@@ -407,6 +409,7 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
                 MonoSingleton<CareerManager>.Instance.checkMap();
             }
         }
+        MonoSingleton<DataController>.Instance.SaveMileStones(1);
         SceneManager.UnloadSceneAsync(2);
         MonoSingleton<GameManager>.Instance.GameEnd();
         MonoSingleton<SoundManager>.Instance.Start();
