@@ -10,7 +10,13 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name { get; set; }
+        string objectName;
+
+        public string name
+        {
+            get { return this is Component c && c.gameObject != null ? c.gameObject.name : objectName; }
+            set { objectName = value; }
+        }
 
         internal bool destroyed;
 
@@ -146,7 +152,6 @@ namespace UnityEngine
         internal void Attach(Component c)
         {
             c.gameObject = this;
-            c.name = name;
             components.Add(c);
         }
 

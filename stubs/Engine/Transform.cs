@@ -105,7 +105,6 @@ namespace UnityEngine
             }
             gameObject.components[0] = rect;
             rect.gameObject = gameObject;
-            rect.name = name;
             return rect;
         }
     }
