@@ -37,6 +37,7 @@ public class SoundManager : MonoSingleton<SoundManager>
     public void Start()
     {
       
+        playsound = PlayerPrefs.HasKey("SoundPP");
         GetComponent<AudioSource>().mute = PlayerPrefs.HasKey("SoundPP");
         if (!PlayerPrefs.HasKey("MusicPP"))
         {
