@@ -383,10 +383,8 @@ public static class Scenes
     // A UI object: a RectTransform in place of the Transform.
     static GameObject Ui(string name, GameObject parent = null, bool active = true)
     {
-        var go = new GameObject(name);
+        var go = Obj(name, parent, active);
         go.AddComponent<RectTransform>();
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        if (!active) go.SetActive(false);
         return go;
     }
 

@@ -384,7 +384,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         Escape = 27
     }
 
@@ -398,11 +397,8 @@ namespace UnityEngine
 
     public enum LogType
     {
-        Error,
-        Assert,
-        Warning,
-        Log,
-        Exception
+        Log = 3,
+        Exception = 4
     }
 
     public static class Debug
@@ -424,7 +420,6 @@ namespace UnityEngine
         OSXPlayer = 1,
         WindowsPlayer = 2,
         IPhonePlayer = 8,
-        Android = 11,
         LinuxPlayer = 13
     }
 

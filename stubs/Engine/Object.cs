@@ -74,14 +74,6 @@ namespace UnityEngine
             Attach(new Transform());
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
-        }
-
         public Transform transform
         {
             get { return (Transform)components[0]; }
