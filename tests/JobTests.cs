@@ -69,6 +69,9 @@ public class JobTests
         game.Run("IAPManager IAPManager.BuyNonConsumableTruck");
         Assert.Equal(10, game.Car._TruckId);
         Assert.Equal(1850, game.Coins);
+        game.Run("UIController UIController.ShowTruckInfo 10");
+        Assert.Equal("13500", game.Text("PriceTxt"));
+        Assert.False(game.Find("IAPTruckYLBtn").activeSelf);
     }
 
     [Fact]

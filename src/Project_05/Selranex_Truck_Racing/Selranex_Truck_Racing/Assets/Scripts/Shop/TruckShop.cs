@@ -481,6 +481,7 @@ public class TruckShop : MonoSingleton<TruckShop>
                
                 IAPTruckYLBtn.SetActive(false);
                 PlayerPrefs.SetInt("FirstTruckBuy", 1);
+                PlayerPrefs.SetInt("YLTruckBuy", 1);
                 MonoSingleton<ShopInventory>.Instance.TruckName.text = item._name;
 
             }
