@@ -317,6 +317,7 @@ public class JobTests
         game.Run("UIController UIController.RaceInfoPanelOpen 2", "RaceInventory RaceInventory.StartRace");
         game.EnterRace();
         Assert.Equal("Truck1(Clone)", game.Find("TruckBodyContainer").transform.GetChild(0).name);
+        Assert.Equal((game.Car._MinRMP, game.Car._MaxRMP), (GameManager.Instance.MinEngineRMP, GameManager.Instance.MaxEngineRMP));
         var car = game.Get<RCC_CarControllerV3>("PlayerCar");
         Assert.Equal((1510f, 252f, true, 1000f, 3500f, RCC_CarControllerV3.WheelType.FWD),
             (car.maxEngineTorque, car.maxspeed, car.useTurbo, car.frontSpringDamper, car.rearSpringForce, car.wheelTypeChoice));
@@ -502,5 +503,6 @@ public class JobTests
         Assert.Equal("Initializing Tapjoy...", game.Text("MessageText"));
         GameManager.Instance.AISpeed = 95;
         Assert.Contains("AI:95 0", game.Run("GameManager GameManager.GetRaceDetails 3"));
+        Assert.Equal(("FWD SCENE", 0), (GameManager.Instance.RaceName, GameManager.Instance.LevelID));
     }
 }

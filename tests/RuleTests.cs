@@ -69,6 +69,14 @@ public class RuleTests
         Assert.Equal(3f, game.Find("Truck1Wheel2").transform.localEulerAngles.z, 3);
         game.Run("GarageContainer GarageContainer.GetGarageValues");
         Assert.Equal(1200f, game.Get<GarageContainer>("GarageContainer").Dampfront);
+
+        // A save from before the update marker keeps its cars, results, points, XP and tuning.
+        (int coins, int xp) = (game.Coins, DataController.Instance.PlayerXP);
+        PlayerPrefs.DeleteKey(DataController.Updateversion);
+        PlayerPrefs.Save();
+        using var older = Game.Menu(first.Prefs);
+        Assert.Equal((14, 26, coins, 10), (DataController.Instance.Get_Data().Count, DataController.Instance.GetResult().Count, older.Coins, xp));
+        Assert.Equal((xp, 1200f), (DataController.Instance.PlayerXP, older.Car.DamperFront));
     }
 
     [Fact]
@@ -206,6 +214,12 @@ public class RuleTests
         Assert.Equal("You dont have sufficient Points", game.Text("MessageText"));
         Assert.Equal((1, 100, turboTorque), (game.Car._Turbo, game.Coins, game.Car._MaxEngineTorque));
         Assert.Equal("1/5", game.Text("UpgradeLevelTxt"));
+
+        // After switching cars, the manifold upgrade saves the new car's own levels.
+        SetCoins(5000);
+        game.BuyCar(2);
+        game.Run("ShopInventory ShopInventory.UpgradeManifoldLevel");
+        Assert.Equal((2, 1, 0), (game.Car._TruckId, game.Car._Manifold, game.Car._Turbo));
     }
 
     [Fact]

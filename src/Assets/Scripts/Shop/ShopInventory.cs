@@ -1671,6 +1671,7 @@ public class ShopInventory : MonoSingleton<ShopInventory>
 
     public void UpgradeManifoldLevel()
     {
+        GetInformation(SelectedInventory); // reloads every cached level of the selected car, which PowerUpgrade saves
         Truck_data._data = DataController.Instance.Get_Data();
         foreach (CarInventory _arr in Truck_data._data)
         {

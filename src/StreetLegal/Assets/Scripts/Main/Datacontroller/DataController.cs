@@ -95,8 +95,8 @@ public class DataController : MonoSingleton<DataController>
     public void Awake () {
         MonoSingleton<DataController>.Instance = this;
         SetRaceDetails();
-        SetTruckData();
         SetPlayerXp();
+        SetTruckData();
         SetCareerDetails();
 	}
     /// <summary>
@@ -115,7 +115,8 @@ public class DataController : MonoSingleton<DataController>
         Result_Data._resultdata = GetResult();
         if (!PlayerPrefs.HasKey(Updateversion))
         {
-          
+            List<CarInventory> savedCars = Car_data._data; // a save from before the update keeps its cars
+            Car_data._data = new List<CarInventory>();
 
             Car_data._data.Add(new CarInventory(CarName[0], 1, WheelTypeChoice.FWD,
 		    			1500, 250, 0.4f, 950, 7000, 6, 2500, CarCategory.FWD));
@@ -158,9 +159,11 @@ public class DataController : MonoSingleton<DataController>
 	    Car_data._data.Add(new CarInventory(CarName[13], 14, WheelTypeChoice.AWD,
 		    			1750, 250, 0.3f, 1100, 9150, 6, 23500, CarCategory.AWD));
 
-            this.PlayerCoins = 7100;
+            if (savedCars.Count == 0)
+                this.PlayerCoins = 7100;
             SetResultData();
             SetDataOfEachTruck();
+            Car_data._data = Car_data._data.Select(c => savedCars.Find(s => s._TruckId == c._TruckId) ?? c).ToList();
             PlayerPrefs.SetString(Updateversion, updateplayerpref);
             Save_Data();
         }
@@ -173,7 +176,8 @@ public class DataController : MonoSingleton<DataController>
     {
         foreach(RaceDescription rd in _raceDesc)
         {
-            Result_Data._resultdata.Add(new RaceResult(rd.Name, rd.ID, false , 0));
+            if (!Result_Data._resultdata.Exists(r => r._raceid == rd.ID))
+                Result_Data._resultdata.Add(new RaceResult(rd.Name, rd.ID, false , 0));
         }
         SaveResult();
     }

@@ -261,8 +261,8 @@ public class GameManager : MonoSingleton<GameManager>
                 this.MaxEngineTorque = ci._MaxEngineTorque;
                 this.MaxSpeed = ci._MaxSpeed;
                 this.GearShiftDelay = ci._shift;
-                MinEngineRMP =ci._MaxRMP;
-                MaxEngineRMP = ci._MinRMP;
+                MinEngineRMP =ci._MinRMP;
+                MaxEngineRMP = ci._MaxRMP;
                 this.TotalGearsCount = ci._GearsCount;
             }
 
@@ -335,7 +335,7 @@ public class GameManager : MonoSingleton<GameManager>
 
     public void GetRaceDetails(int _race_ID)
     {
-        RDesc = MonoSingleton<DataController>.Instance.GetRaceDetails(this.LevelID);
+        RDesc = MonoSingleton<DataController>.Instance.GetRaceDetails(_race_ID);
         this.RaceName = RDesc.Name;
         this.Description = RDesc.Info;
         Debug.Log("AI:"+AISpeed+" "+TorqueValue);
