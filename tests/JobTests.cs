@@ -403,12 +403,12 @@ public class JobTests
         game.Run("wait " + traffic.GetComponent<SpawnTime>().TimeToSpawn);
         Assert.True(traffic.activeSelf);
         game.Run("untrigger TrafficCar9 viewport");
-        Assert.True(game.Get<IgnoreCollision>("TrafficCar9").inView);
+        Assert.False(game.Get<IgnoreCollision>("TrafficCar9").inView);
         game.Run("wait 5");
         Assert.Contains("position  changing", game.Output);
         Assert.Equal(122f, game.Find("TrafficCar9").transform.position.x, 3);
         game.Run("trigger TrafficCar9 viewport");
-        Assert.False(game.Get<IgnoreCollision>("TrafficCar9").inView);
+        Assert.True(game.Get<IgnoreCollision>("TrafficCar9").inView);
         Assert.Equal(5f, game.Get<RCC_AICarController>("TrafficCar9").wideRayLength);
     }
 

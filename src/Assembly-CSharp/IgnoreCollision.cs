@@ -15,7 +15,7 @@ public class IgnoreCollision : MonoBehaviour
 	{
 		if (other.gameObject.tag == "viewport")
 		{
-			this.inView = false;
+			this.inView = true;
 			Physics.IgnoreLayerCollision(14, 16, false);
 			base.GetComponent<RCC_AICarController>().sideRayLength = 2;
 			base.GetComponent<RCC_AICarController>().wideRayLength = 5;
@@ -35,7 +35,7 @@ public class IgnoreCollision : MonoBehaviour
 	{
 		if (other.gameObject.tag == "viewport")
 		{
-			this.inView = true;
+			this.inView = false;
 			Physics.IgnoreLayerCollision(14, 16, true);
 			base.GetComponent<RCC_AICarController>().sideRayLength = 1;
 			base.GetComponent<RCC_AICarController>().wideRayLength = 0;

@@ -490,7 +490,8 @@ public class UIController : MonoBehaviour
 
     public void RefreshInfoPanel()
     {
-        if (Message.instance.MessageBox.gameObject == isActiveAndEnabled)
+        CancelInvoke("CloseInfo");
+        if (Message.instance.MessageBox.activeSelf)
             Message.instance.CloseMessageBox();
         InfoPanel.SetActive(false);
         InfoPanel.SetActive(true);

@@ -47,7 +47,7 @@ public class Respawn : MonoBehaviour
             timeToRespawn = 0;
         }
 
-        if (transform.localRotation.y == 90)
+        if (transform.localEulerAngles.y == 90)
         {
             RespawnObject = true;
         }

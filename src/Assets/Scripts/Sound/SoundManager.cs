@@ -57,13 +57,13 @@ public class SoundManager : MonoSingleton<SoundManager>
         if (PlayerPrefs.HasKey("MusicPP"))
         {
             BackgroundMusic.Play();
-            BgText.text = "Do you want to UnMute Music?";
+            BgText.text = "Do you want to Mute Music?";
             PlayerPrefs.DeleteKey("MusicPP");
         }
         else
         {
             BackgroundMusic.Stop();
-            BgText.text = "Do you want to Mute Music?";
+            BgText.text = "Do you want to UnMute Music?";
             PlayerPrefs.SetInt("MusicPP", 1);
         }
     }

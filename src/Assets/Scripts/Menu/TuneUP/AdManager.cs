@@ -26,7 +26,6 @@ public class AdManager : MonoSingleton<AdManager>
         {
             if (isServiceReward)
             {
-                isServiceReward = false;
                 ServiceController.Instance.UpgradeServices(true);
             }
             else
@@ -34,5 +33,6 @@ public class AdManager : MonoSingleton<AdManager>
                 ShopInventory.Instance.AddAmount(500);
             }
         }
+        isServiceReward = false;
     }
 }
