@@ -15,32 +15,32 @@ public class IgnoreCollision : MonoBehaviour
 	{
 		if (other.gameObject.tag == "viewport")
 		{
-			this.inView = true;
+			inView = true;
 			Physics.IgnoreLayerCollision(14, 16, false);
-			base.GetComponent<RCC_AICarController>().sideRayLength = 2;
-			base.GetComponent<RCC_AICarController>().wideRayLength = 5;
-			base.GetComponent<RCC_AICarController>().tightRayLength = 5;
-			base.CancelInvoke("ChangePosition");
+			GetComponent<RCC_AICarController>().sideRayLength = 2;
+			GetComponent<RCC_AICarController>().wideRayLength = 5;
+			GetComponent<RCC_AICarController>().tightRayLength = 5;
+			CancelInvoke("ChangePosition");
 			Debug.Log("inView");
 		}
 	}
 
 	private void ResetPosition()
 	{
-		base.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
-		base.transform.position = new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z);
+		transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		transform.position = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 	}
 
 	private void OnTriggerExit(Collider other)
 	{
 		if (other.gameObject.tag == "viewport")
 		{
-			this.inView = false;
+			inView = false;
 			Physics.IgnoreLayerCollision(14, 16, true);
-			base.GetComponent<RCC_AICarController>().sideRayLength = 1;
-			base.GetComponent<RCC_AICarController>().wideRayLength = 0;
-			base.GetComponent<RCC_AICarController>().tightRayLength = 0;
-			base.InvokeRepeating("ChangePosition", 5f, 5f);
+			GetComponent<RCC_AICarController>().sideRayLength = 1;
+			GetComponent<RCC_AICarController>().wideRayLength = 0;
+			GetComponent<RCC_AICarController>().tightRayLength = 0;
+			InvokeRepeating("ChangePosition", 5f, 5f);
 			Debug.Log("not inView");
 		}
 	}
@@ -48,8 +48,8 @@ public class IgnoreCollision : MonoBehaviour
 	private void ChangePosition()
 	{
 		Debug.Log("position  changing");
-		base.transform.position = new Vector3(122f, base.transform.position.y, base.transform.position.z);
-		base.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		transform.position = new Vector3(122f, transform.position.y, transform.position.z);
+		transform.eulerAngles = new Vector3(0f, 180f, 0f);
 	}
 
 	private LayerMask newMask;

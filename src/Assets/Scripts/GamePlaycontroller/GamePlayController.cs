@@ -156,7 +156,7 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
     {
         if (IsTimerCounter)
         {
-            RaceTimeCounter = RaceTimeCounter += Time.deltaTime;
+            RaceTimeCounter += Time.deltaTime;
             RaceTimertxt.text = RaceTimeCounter.ToString("00.00");
         }
 
@@ -209,8 +209,6 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
             {
                 TruckPlayerBody = Instantiate(MonoSingleton<TruckShop>.Instance.TruckDummy[tk._TruckId - 1], TruckBodyContainer.transform.position, TruckBodyContainer.transform.rotation);
                 CarCat = tk._tc;
-                
-                string id_name = TruckPlayerBody.tag;
 
                 if (tk._TruckId == 18)
                 {
@@ -290,7 +288,6 @@ public class GamePlayController : MonoSingleton<GamePlayController> {
         RCC_Customization.SetMaximumTorque(car, MonoSingleton<GameManager>.Instance.MaxEngineTorque);
         RCC_Customization.SetMaximumSpeed(car, MonoSingleton<GameManager>.Instance.MaxSpeed);
         RCC_Customization.SetGearShiftingThreshold(car, 0.9f);
-        RCC_CarControllerV3 rc = TruckBodyContainer.GetComponent<RCC_CarControllerV3>();
 
         RCC_Customization.SetTurbo(car, isTurbo);
         RCC_Customization.SetNOS(car, isNOS);

@@ -9,7 +9,7 @@ public class MileStonesManager : MonoSingleton<MileStonesManager>
     {
         TitleText.text = "MILES DRIVEN";
 
-        float races = (float)PlayerPrefs.GetInt("RaceComp");
+        float races = PlayerPrefs.GetInt("RaceComp");
         float miles = (races / 4);
         Debug.Log(miles + " " + PlayerPrefs.GetInt("RaceComp"));
         TotalMileStone.text = "TOTAL MILES DRIVEN\n\n" + miles.ToString("0.00");

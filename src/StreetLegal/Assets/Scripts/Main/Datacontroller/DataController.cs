@@ -487,7 +487,7 @@ public class DataController : MonoSingleton<DataController>
     public void  SaveCareer()
     {
         string jsonString = JsonUtility.ToJson(CareerData);
-        PlayerPrefs.SetString(CareerResultPlayerPref, jsonString.ToString());
+        PlayerPrefs.SetString(CareerResultPlayerPref, jsonString);
         PlayerPrefs.Save();
     }
     /// <summary>
@@ -496,7 +496,7 @@ public class DataController : MonoSingleton<DataController>
     public void SaveResult()
     {
         string jsonString = JsonUtility.ToJson(Result_Data);
-        PlayerPrefs.SetString(RaceDataPlayerpref, jsonString.ToString());
+        PlayerPrefs.SetString(RaceDataPlayerpref, jsonString);
         PlayerPrefs.Save();
     }
 
@@ -507,7 +507,7 @@ public class DataController : MonoSingleton<DataController>
     public void Save_Data()
     {
         string jsonString = JsonUtility.ToJson(Car_data);
-        PlayerPrefs.SetString(TruckPlayerPrefs, jsonString.ToString()); //saves car data
+        PlayerPrefs.SetString(TruckPlayerPrefs, jsonString); //saves car data
         PlayerPrefs.SetInt(SavedCoins, this.PlayerCoins); // coins
         PlayerPrefs.SetInt(SavedPlayerXp, this.PlayerXP); // xp
         PlayerPrefs.Save(); // also saves all data to local file for easy accesibility
