@@ -133,9 +133,9 @@ public class UIController : MonoBehaviour
 
     public void ThirdShopMenuTransform(GameObject _thirdMenu)
     {
-        foreach (GameObject BB in AndroidBackButtons)
+        foreach (GameObject backButton in AndroidBackButtons)
         {
-            BB.GetComponent<AndroidBackButton>().enabled = false;
+            backButton.GetComponent<AndroidBackButton>().enabled = false;
         }
 
         AndroidBackButtons[AndroidBackButtons.Length - 1].GetComponent<AndroidBackButton>().enabled = true;
@@ -192,9 +192,9 @@ public class UIController : MonoBehaviour
 
     public void SecondBackTransform(RectTransform _thistransform)
     {
-        foreach (GameObject BB in AndroidBackButtons)
+        foreach (GameObject backButton in AndroidBackButtons)
         {
-            BB.GetComponent<AndroidBackButton>().enabled = true;
+            backButton.GetComponent<AndroidBackButton>().enabled = true;
         }
 
         AndroidBackButtons[0].GetComponent<AndroidBackButton>().enabled = false;
@@ -322,9 +322,9 @@ public class UIController : MonoBehaviour
     public void OpenServiceItem(GameObject _services)
     {
         SoundManager.Instance.PlaySoundFx(SoundManager.Instance._buttonClick);
-        foreach (GameObject aa in AllServicesItems)
+        foreach (GameObject item in AllServicesItems)
         {
-            aa.SetActive(false);
+            item.SetActive(false);
         }
         ServicesPanel.SetActive(true);
         RefreshInfoPanel();
@@ -336,9 +336,9 @@ public class UIController : MonoBehaviour
         SoundManager.Instance.PlaySoundFx(SoundManager.Instance._buttonClick);
         if (TruckShop.Instance.IsSuspensionAvailabke())
         {
-            foreach (GameObject aa in AllGarageItems)
+            foreach (GameObject item in AllGarageItems)
             {
-                aa.SetActive(false);
+                item.SetActive(false);
             }
 
             MenuCameraPositions.Instance.ChangePosition(1);
@@ -384,9 +384,9 @@ public class UIController : MonoBehaviour
 
     void SetupGearEngine()
     {
-        foreach (GameObject aa in AllGarageItems)
+        foreach (GameObject item in AllGarageItems)
         {
-            aa.SetActive(false);
+            item.SetActive(false);
         }
 
         GaragePanel.SetActive(true);

@@ -7,7 +7,7 @@ public class ShopInventory : MonoSingleton<ShopInventory>
     private string JsonString;
     private GameData Truck_data;
     private int _getPrice;
-    private int  finallengeth;
+    private int  itemLevel;
     public Text _PricaValue;
     public Text TruckName;
     public Text Points;
@@ -142,142 +142,142 @@ public class ShopInventory : MonoSingleton<ShopInventory>
         {
             case InventoryType.Engine_Manifold:
                 Upgrade(maniLevel);
-                finallengeth = maniLevel;
+                itemLevel = maniLevel;
                 _getPrice = UpgradeCost.ManifoldLevel[maniLevel];
                 
                 break;
 
             case InventoryType.Engine_PipingKit:
                 Upgrade(pipingkit);
-                finallengeth = pipingkit;
+                itemLevel = pipingkit;
                 _getPrice = UpgradeCost.PipingLevel[pipingkit];
                 
                 break;
             case InventoryType.Engine_Pistons:
                 Upgrade(Pistons);
-                finallengeth = Pistons;
+                itemLevel = Pistons;
                 _getPrice = UpgradeCost.PistonsLevel[Pistons];
                 
                 break;
 
             case InventoryType.Engine_Rod:
                 Upgrade(Rods);
-                finallengeth = Rods;
+                itemLevel = Rods;
                 _getPrice = UpgradeCost.RodLevel[Rods];
                 break;
 
             case InventoryType.Engine_Hads:
                 Upgrade(Head);
-                finallengeth = Head;
+                itemLevel = Head;
                 _getPrice = UpgradeCost.HeadLevel[Head];
                 break;
 
             case InventoryType.Engine_Cam:
                 Upgrade(Cam);
-                finallengeth = Cam;
+                itemLevel = Cam;
                 _getPrice = UpgradeCost.CamLevel[Cam];
                 break;
 
             case InventoryType.Turbo_Turbo:
                 Upgrade(Turbo);
-                finallengeth = Turbo;
+                itemLevel = Turbo;
                 _getPrice = UpgradeCost.TurboLevel[Turbo];
                 break;
 
             case InventoryType.Turbo_InterCooler:
                 Upgrade(interCooler);
-                finallengeth = interCooler;
+                itemLevel = interCooler;
                 _getPrice = UpgradeCost.InterCoolerLevel[interCooler];
                 break;
 
             case InventoryType.Turbo_EGR:
                 Upgrade(EGR);
-                finallengeth = EGR;
+                itemLevel = EGR;
                 _getPrice = UpgradeCost.EGR[EGR];
                 break;
 
             case InventoryType.Fuel_Water:
                 Upgrade(water);
-                finallengeth = water;
+                itemLevel = water;
                 _getPrice = UpgradeCost.WaterLevel[water];
                 
                 break;
 
             case InventoryType.Fuel_Injectors:
                 Upgrade(injectors);
-                finallengeth = injectors;
+                itemLevel = injectors;
                 _getPrice = UpgradeCost.InjectorsLevel[injectors];
                 break;
 
             case InventoryType.Fuel_Pump:
                 Upgrade(pump);
-                finallengeth = pump;
+                itemLevel = pump;
                 _getPrice = UpgradeCost.PumpLevel[pump];
                 break;
 
             case InventoryType.Fuel_GTTuner :
                 Upgrade(GTTuner);
-                finallengeth = GTTuner;
+                itemLevel = GTTuner;
                 _getPrice = UpgradeCost.GtLevel[GTTuner];
                
                 break;
 
             case InventoryType.Fuel_BDXTuner:
                 Upgrade(BDXTuner);
-                finallengeth = BDXTuner;
+                itemLevel = BDXTuner;
                 _getPrice = UpgradeCost.BDXTunerLevel[BDXTuner];
                 break;
 
             case InventoryType.DriveTrain_Axles:
                 Upgrade(Axles);
-                finallengeth = Axles;
+                itemLevel = Axles;
                 _getPrice = UpgradeCost.AxlesLevel[Axles];
                 break;
 
             case InventoryType.DriveTrain_RearEnd:
                 Upgrade(RearEnd);
-                finallengeth = RearEnd;
+                itemLevel = RearEnd;
                 _getPrice = UpgradeCost.RearLevel[RearEnd];
                 break;
 
 
             case InventoryType.Transmissions_Converter:
                 Upgrade(Converter);
-                finallengeth = Converter;
+                itemLevel = Converter;
                 _getPrice = UpgradeCost.ConverterLevel[Converter];
                 break;
 
             case InventoryType.Transmissions_BilletShafts:
                 Upgrade(BilletShafts);
-                finallengeth = BilletShafts;
+                itemLevel = BilletShafts;
                 _getPrice = UpgradeCost.BilletLevel[BilletShafts];
                 break;
 
             case InventoryType.Transmissions_ValveBody:
                 Upgrade(ValveBody);
-                finallengeth = ValveBody;
+                itemLevel = ValveBody;
                 _getPrice = UpgradeCost.ValveBodyLevel[ValveBody];
                 break;
 
             case InventoryType.Transmissions_Transmission:
                 Upgrade(Transmissions);
-                finallengeth = Transmissions;
+                itemLevel = Transmissions;
                 _getPrice = UpgradeCost.TransmissionLevel[Transmissions];
                 break;
 
             case InventoryType.Suspensions_TractionBars:
                 Upgrade(TractionBars);
-                finallengeth = TractionBars;
+                itemLevel = TractionBars;
                 _getPrice = UpgradeCost.TranctionBarLevel[TractionBars];
                 break;
 
             case InventoryType.Suspensions_SolidSuspension:
                 Upgrade(SolidSuspensions);
-                finallengeth = SolidSuspensions;
+                itemLevel = SolidSuspensions;
                 _getPrice = UpgradeCost.SolidLevel[SolidSuspensions];
                 break;
         }
-        if (finallengeth <= 5)
+        if (itemLevel <= 5)
         {
             _PricaValue.text = _getPrice.ToString();
             if (_getPrice == 11000100)
